@@ -1,8 +1,8 @@
 using System;
 using Heyzap;
 using UnityEngine;
-using ZenmerexGames;
-using ZenmerexGames.Menus;
+using WelbeVel;
+using WelbeVel.Menus;
 
 
 public class VideoAdHandler : MonoBehaviour

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace WelbeVel
+{
+    public class ShopItem : MonoBehaviour
+    {
+        public float health;
+    }
+}

@@ -1,0 +1,183 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using WelbeVel;
+using WelbeVel.Menus;
+using Xunit;
+
+// The engine's state is static: tests run one at a time, each in a fresh scene.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class SceneTests
+{
+    public SceneTests()
+    {
+        Engine.NewScene();
+        PlayerPrefs.DeleteAll();
+    }
+
+    static T Make<T>(string name = "object") where T : Component, new() => new GameObject(name).AddComponent<T>();
+
+    static TopBarMenu TopBar()
+    {
+        var data = Make<GameData>();
+        var car = Make<ShopItem>();
+        car.health = 0.75f;
+        data.cars = new[] { car.gameObject };
+        data.totalmoney = 1500;
+        Make<MenuManager>().menus = new[] { new MenuManager.Menu { name = "Shop", menu = new GameObject("shop") } };
+        var bar = Make<TopBarMenu>();
+        (bar.money, bar.coins, bar.currentMenu) = (Make<Text>(), Make<Text>(), Make<Text>());
+        bar.health = Make<SliderAnimUI>();
+        bar.health.slider = Make<Slider>();
+        Engine.Frame(0.1f);
+        return bar;
+    }
+
+    [Fact]
+    public void TopBarFillsOnStartAndFollowsMenusAndData()
+    {
+        var bar = TopBar();
+        Assert.Equal(("$1,500", "0", 0.75f), (bar.money.text, bar.coins.text, bar.health.slider.value));
+        MenuManager.instance.OpenMenu(0, true, true);
+        Assert.Equal("Shop", bar.currentMenu.text);
+        GameData.instance.AddMoney(500);
+        GameData.instance.totalCoins++;
+        Assert.Equal(("$2,000", "1"), (bar.money.text, bar.coins.text));
+        MenuManager.instance.CloseAllMenus();
+        Assert.False(MenuManager.instance.menus[0].menu.activeSelf || bar.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MenusShowHideAndOpenOther()
+    {
+        var target = new GameObject("target");
+        var buttons = Make<OpenCloseMenu>();
+        buttons.HideMenu(target);
+        Assert.False(target.activeSelf);
+        buttons.ShowMenu(target);
+        Assert.True(target.activeSelf);
+        var swap = new GameObject("swap");
+        swap.SetActive(false);
+        swap.AddComponent<OnEnableOpenOther>().ObjectToOpen = target;
+        target.SetActive(false);
+        swap.SetActive(true);
+        Assert.True(target.activeSelf && !swap.activeSelf);
+    }
+
+    // The ground's top is at y 0.5; the car's ray starts 0.4 below it.
+    static Stunts Car(float height)
+    {
+        var ground = new GameObject("ground") { layer = 8 };
+        ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+        var car = Make<Stunts>();
+        car.gameObject.tag = "Car";
+        car.layer = 1 << 8;
+        Move(car, height);
+        return car;
+    }
+
+    static void Move(Stunts car, float height)
+    {
+        car.transform.position = new Vector3(0f, height, 0f);
+        Engine.Frame(0.1f);
+    }
+
+    [Fact]
+    public void StuntsGroundedByRayWithLongerReachWhileGrounded()
+    {
+        var car = Car(1f);
+        Assert.True(car.IsGorunded);
+        Move(car, 1.15f);
+        Assert.True(car.IsGorunded);
+        Move(car, 10f);
+        Assert.False(car.IsGorunded);
+        Move(car, 1.15f);
+        Assert.False(car.IsGorunded);
+    }
+
+    [Fact]
+    public void HintShowsOnFirstStartOnly()
+    {
+        for (int run = 0; run < 2; run++)
+        {
+            Engine.NewScene();
+            Car(1f);
+            var panel = Make<TouchPlanel>();
+            panel.tText = Make<Text>();
+            panel.back = new GameObject("back");
+            panel.back.SetActive(false);
+            Engine.Frame(0.1f);
+            Assert.Equal(run == 0, panel.back.activeSelf);
+            Assert.Equal(run == 0 ? 0f : 1f, Time.timeScale);
+            panel.gameStart();
+            Assert.False(panel.back.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
+        }
+    }
+
+    static void Swipe(float x, float y, float seconds)
+    {
+        Input.touches = new[] { new Touch { fingerId = 1, position = new Vector2(500f, 500f), phase = TouchPhase.Began } };
+        Engine.Frame(0.1f);
+        Input.touches = new[] { new Touch { fingerId = 1, position = new Vector2(500f + x, 500f + y), phase = TouchPhase.Ended } };
+        Engine.Frame(seconds);
+        Engine.Frame(0.25f);
+    }
+
+    [Fact]
+    public void SwipesTurnTheCarOnlyInMidAir()
+    {
+        PlayerPrefs.SetInt("first time?", 1);
+        var car = Car(10f);
+        Make<TouchPlanel>();
+        Swipe(0f, 200f, 0.1f);
+        Assert.Equal(90f, car.transform.eulerAngles.x, 3);
+        Engine.Frame(0.75f);
+        Assert.Equal(0f, car.transform.eulerAngles.x, 3);
+        Swipe(200f, 0f, 0.1f);
+        Assert.Equal(270f, car.transform.eulerAngles.z, 3);
+        Engine.Frame(1f);
+        // Too slow, too short, then grounded: no turn.
+        Swipe(0f, 200f, 0.6f);
+        Swipe(0f, 40f, 0.1f);
+        Move(car, 1f);
+        Swipe(0f, 200f, 0.1f);
+        Assert.Equal((0f, 0f), (car.transform.eulerAngles.x, car.transform.eulerAngles.z));
+    }
+
+    [Fact]
+    public void TouchPanelReportsTouchesAndDampedDrag()
+    {
+        Make<Camera>().gameObject.tag = "MainCamera";
+        var panel = Make<TouchPanel>();
+        (panel.UniformDrag, panel.OnTouch, panel.OnRelease) = (true, new UnityEvent(), new UnityEvent());
+        int touches = 0, releases = 0;
+        panel.OnTouch.AddListener(() => touches++);
+        panel.OnRelease.AddListener(() => releases++);
+        float heard = 0f;
+        TouchPanel.GenericDelegate<float> listener = x => heard = x;
+        TouchPanel.OnXAcceleration += listener;
+        Engine.Frame(0.5f);
+        panel.OnPointerDown(new PointerEventData());
+        panel.OnDrag(new PointerEventData { delta = new Vector2(108f, 192f) });
+        Engine.Frame(0.5f);
+        Assert.Equal(0.1f * 0.5f * 0.98f, heard, 5);
+        Engine.Frame(0.5f);
+        Assert.Equal(0.1f * 0.5f * 0.98f * 0.98f, heard, 5);
+        panel.OnPointerUp(new PointerEventData());
+        TouchPanel.OnXAcceleration -= listener;
+        Assert.Equal((1, 1), (touches, releases));
+    }
+
+    [Fact]
+    public void TestingShowsTouchCount()
+    {
+        var counter = Make<testing>();
+        counter.tCount = Make<Text>();
+        Input.touches = new Touch[2];
+        Engine.Frame(0.1f);
+        Assert.Equal("2", counter.tCount.text);
+    }
+}
