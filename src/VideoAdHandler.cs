@@ -28,6 +28,7 @@ public class VideoAdHandler : MonoBehaviour
 
 
                 Debug.Log("Reward video Completed");
+                OnVideoCompleted();
                 if(PlayerPrefs.GetInt("RewardVideoReward") == 1)
                 {
                     MenuManager.instance.CloseAllMenus();
@@ -58,7 +59,7 @@ public class VideoAdHandler : MonoBehaviour
             }
             if (adState.Equals("incentivized_result_incomplete"))
             {
-
+                OnVideoFailed();
             }
         };
         // The reward is chosen by the "RewardVideoReward" value read when the ad completes, so
@@ -86,21 +87,24 @@ public class VideoAdHandler : MonoBehaviour
     public void ShowAdvertisement(System.Action cb)
     {
         callBack = cb;
+        ShowAdvertisement();
     }
     
         public void ShowAdvertisement(System.Action cb, System.Action failed)
     {
         callBack = cb;
         failedCallBack = failed;
+        ShowAdvertisement();
     }
+    // A callback answers only the ad it was given with.
     void OnVideoCompleted()
     {
-       
+        if (callBack != null) callBack();
+        callBack = failedCallBack = null;
     }
     void OnVideoFailed()
     {
-     
-        failedCallBack();
-        
+        if (failedCallBack != null) failedCallBack();
+        callBack = failedCallBack = null;
     }
 }

@@ -16,6 +16,7 @@ public class WachtAdForMoneyButton : MonoBehaviour, IPointerClickHandler
 		PlayerPrefs.SetInt("AddMoneyMessage", AddMoneyMessage);
 		VideoAdHandler.instance.ShowAdvertisement();
 		// Stays hidden until enableButton runs.
+		Invoke("enableButton", disableTime);
 		gameObject.SetActive(false);
 	}
 	void enableButton()

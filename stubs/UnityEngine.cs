@@ -153,6 +153,8 @@ public class MonoBehaviour : Component
             }
         }
     }
+
+    public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 }
 
 public class GameObject
@@ -240,11 +242,19 @@ public static class Physics
 /// <summary>The host's part: runs a frame, or forgets the scene for a new one.</summary>
 public static class Engine
 {
+    internal static List<(MonoBehaviour behaviour, string method, float time)> invokes = new();
+
     public static void Frame(float deltaTime)
     {
         Time.unscaledDeltaTime = deltaTime;
         Time.deltaTime = deltaTime * Time.timeScale;
         Time.time += Time.deltaTime;
+        // Invoke calls that have come due run on inactive objects too.
+        foreach (var due in invokes.Where(i => i.time <= Time.time).ToArray())
+        {
+            invokes.Remove(due);
+            due.behaviour.Send(due.method);
+        }
         foreach (MonoBehaviour b in GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray())
         {
             if (!b.gameObject.activeSelf) continue;
@@ -258,6 +268,7 @@ public static class Engine
     public static void NewScene()
     {
         GameObject.all.Clear();
+        invokes.Clear();
         Time.time = 0f;
         Time.timeScale = 1f;
     }

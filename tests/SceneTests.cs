@@ -19,14 +19,20 @@ public class SceneTests
 
     static T Make<T>(string name = "object") where T : Component, new() => new GameObject(name).AddComponent<T>();
 
-    static TopBarMenu TopBar()
+    // The game's manager objects, the top bar and the ad handler, started.
+    static TopBarMenu Scene()
     {
         var data = Make<GameData>();
         var car = Make<ShopItem>();
         car.health = 0.75f;
         data.cars = new[] { car.gameObject };
         data.totalmoney = 1500;
-        Make<MenuManager>().menus = new[] { new MenuManager.Menu { name = "Shop", menu = new GameObject("shop") } };
+        var message = Make<MessageMenu>();
+        message.messageText = Make<Text>();
+        message.gameObject.SetActive(false);
+        Make<MenuManager>().menus = new[] { new MenuManager.Menu { name = "Message", menu = message.gameObject } };
+        Make<GameManager>();
+        Make<VideoAdHandler>();
         var bar = Make<TopBarMenu>();
         (bar.money, bar.coins, bar.currentMenu) = (Make<Text>(), Make<Text>(), Make<Text>());
         bar.health = Make<SliderAnimUI>();
@@ -38,10 +44,10 @@ public class SceneTests
     [Fact]
     public void TopBarFillsOnStartAndFollowsMenusAndData()
     {
-        var bar = TopBar();
+        var bar = Scene();
         Assert.Equal(("$1,500", "0", 0.75f), (bar.money.text, bar.coins.text, bar.health.slider.value));
         MenuManager.instance.OpenMenu(0, true, true);
-        Assert.Equal("Shop", bar.currentMenu.text);
+        Assert.Equal("Message", bar.currentMenu.text);
         GameData.instance.AddMoney(500);
         GameData.instance.totalCoins++;
         Assert.Equal(("$2,000", "1"), (bar.money.text, bar.coins.text));
@@ -179,5 +185,71 @@ public class SceneTests
         Input.touches = new Touch[2];
         Engine.Frame(0.1f);
         Assert.Equal("2", counter.tCount.text);
+    }
+
+    static void Tap<T>() where T : Component, IPointerClickHandler, new() => Make<T>().OnPointerClick(new PointerEventData());
+
+    [Fact]
+    public void FreeCoinOnlyFromItsOwnCompletedAd()
+    {
+        Scene();
+        Tap<GetFreeCointButton>();
+        Assert.Equal(1, GameData.instance.totalCoins);
+        Heyzap.HZIncentivizedAd.closeNextAdEarly = true;
+        Tap<GetFreeCointButton>();
+        Tap<WachtAdRewindButton>();
+        Assert.Equal(1, GameData.instance.totalCoins);
+    }
+
+    [Fact]
+    public void MoneyButtonGivesCashWithMessageAndReturns()
+    {
+        var bar = Scene();
+        var button = Make<WachtAdForMoneyButton>();
+        button.disableTime = 2f;
+        button.OnPointerClick(new PointerEventData());
+        Assert.False(button.gameObject.activeSelf);
+        Assert.Equal("$2,000", bar.money.text);
+        Assert.Equal("You have received $500", MenuManager.instance.menus[0].menu.GetComponent<MessageMenu>().message);
+        Assert.True(MenuManager.instance.menus[0].menu.activeSelf);
+        Engine.Frame(1.5f);
+        Assert.False(button.gameObject.activeSelf);
+        Engine.Frame(1f);
+        Assert.True(button.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RewindButtonClosesMenusAndRewinds()
+    {
+        var bar = Scene();
+        MenuManager.instance.OpenMenu(0, true, true);
+        Tap<WachtAdRewindButton>();
+        Assert.False(MenuManager.instance.menus[0].menu.activeSelf || bar.gameObject.activeSelf);
+        Assert.Equal(GameManager.GameState.GameRewind, GameManager.instance.state.currentState);
+    }
+
+    [Fact]
+    public void VideoRewardButtonNeedsGameManagerThenGivesCash()
+    {
+        Scene();
+        GameManager.instance = null;
+        var button = Make<VideoRewardButton>();
+        button.OnPointerClick(new PointerEventData());
+        Assert.True(button.gameObject.activeSelf);
+        Assert.Equal(1500, GameData.instance.totalmoney);
+        Make<GameManager>();
+        button.OnPointerClick(new PointerEventData());
+        Assert.False(button.gameObject.activeSelf);
+        Assert.Equal(2000, GameData.instance.totalmoney);
+    }
+
+    [Fact]
+    public void EarlyCloseRunsOnlyTheFailedCallback()
+    {
+        Scene();
+        string heard = "";
+        Heyzap.HZIncentivizedAd.closeNextAdEarly = true;
+        VideoAdHandler.instance.ShowAdvertisement(() => heard += "done", () => heard += "failed");
+        Assert.Equal("failed", heard);
     }
 }
