@@ -8,9 +8,6 @@ public class GameManager : Singleton<GameManager>
     {
         public GameState currentState;
 
-        /// <summary>
-        /// Keeps currentState when it already holds newState, unless forced.
-        /// </summary>
         public void SetState(GameState newState, bool force)
         {
             if (currentState == newState && !force) return;
@@ -20,9 +17,7 @@ public class GameManager : Singleton<GameManager>
 
     public State state = new State();
 
-    /// <summary>
-    /// Reward code 3: rewinds, as code 1 does.
-    /// </summary>
+    // Reward code 3.
     public void RewardVideo()
     {
         state.SetState(GameState.GameRewind, false);

@@ -28,9 +28,6 @@ namespace WelbeVel.Menus
             return menus[index];
         }
 
-        /// <summary>
-        /// Deactivates every menu and hands null to menuChanged.
-        /// </summary>
         public void CloseAllMenus()
         {
             foreach (Menu m in menus) m.menu.SetActive(false);

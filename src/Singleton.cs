@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace WelbeVel
 {
-    /// <summary>
-    /// The one object of T; instance is set when the object wakes.
-    /// </summary>
     public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         public static T instance;

@@ -3,34 +3,33 @@
 using System;
 using UnityEngine;
 
-namespace DG.Tweening
+namespace DG.Tweening;
+
+public enum RotateMode { FastBeyond360 }
+
+/// <summary>Turns its object's Euler angles a step each frame, by scaled time.</summary>
+public class Tweener : MonoBehaviour
 {
-    public enum RotateMode { FastBeyond360 }
+    internal Vector3 from, to;
+    internal float duration, elapsed;
 
-    /// <summary>Turns its object's Euler angles a step each frame, by scaled time.</summary>
-    public class Tweener : MonoBehaviour
+    void Update()
     {
-        internal Vector3 from, to;
-        internal float duration, elapsed;
-
-        void Update()
-        {
-            if (elapsed >= duration) return;
-            elapsed += Time.deltaTime;
-            transform.eulerAngles = from + (to - from) * Math.Min(elapsed / duration, 1f);
-        }
+        if (elapsed >= duration) return;
+        elapsed += Time.deltaTime;
+        transform.eulerAngles = from + (to - from) * Math.Min(elapsed / duration, 1f);
     }
+}
 
-    public static class ShortcutExtensions
+public static class ShortcutExtensions
+{
+    // The angles themselves are interpolated, so (360, 0, 0) from (0, 0, 0) is one full turn.
+    public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
     {
-        // The angles themselves are interpolated, so (360, 0, 0) from (0, 0, 0) is one full turn.
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
-        {
-            Tweener tween = target.gameObject.AddComponent<Tweener>();
-            tween.from = target.eulerAngles;
-            tween.to = endValue;
-            tween.duration = duration;
-            return tween;
-        }
+        Tweener tween = target.gameObject.AddComponent<Tweener>();
+        tween.from = target.eulerAngles;
+        tween.to = endValue;
+        tween.duration = duration;
+        return tween;
     }
 }

@@ -35,8 +35,7 @@ public struct Vector3
 
 public struct Color
 {
-    public float r, a;
-    public static Color red => new Color { r = 1f, a = 1f };
+    public static Color red;
 }
 
 public struct LayerMask
@@ -129,9 +128,8 @@ public class Transform : Component
     {
         get
         {
-            double x = e.x * Math.PI / 180, y = e.y * Math.PI / 180, z = e.z * Math.PI / 180;
-            return new Vector3((float)(Math.Cos(z) * Math.Sin(x) * Math.Sin(y) - Math.Sin(z) * Math.Cos(y)), (float)(Math.Cos(z) * Math.Cos(x)),
-                (float)(Math.Sin(z) * Math.Sin(y) + Math.Cos(z) * Math.Sin(x) * Math.Cos(y)));
+            double r = Math.PI / 180, sx = Math.Sin(e.x * r), sy = Math.Sin(e.y * r), sz = Math.Sin(e.z * r), cx = Math.Cos(e.x * r), cy = Math.Cos(e.y * r), cz = Math.Cos(e.z * r);
+            return new Vector3((float)(cz * sx * sy - sz * cy), (float)(cz * cx), (float)(sz * sy + cz * sx * cy));
         }
     }
 }
@@ -217,20 +215,17 @@ public static class Physics
 {
     public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
     {
-        float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
         foreach (GameObject g in GameObject.all.Where(g => g.activeSelf && (layerMask & 1 << g.layer) != 0))
         {
             foreach (BoxCollider box in g.components.OfType<BoxCollider>())
             {
-                Vector3 p = g.transform.position;
-                float[] c = { p.x, p.y, p.z }, h = { box.size.x / 2, box.size.y / 2, box.size.z / 2 };
+                // The box's faces on each axis, from the origin, and the ray's distances to them.
+                Vector3 low = g.transform.position - box.size * 0.5f - origin, high = low + box.size;
                 float near = 0f, far = maxDistance;
-                for (int i = 0; i < 3; i++)
+                foreach ((float d, float l, float h) in new[] { (direction.x, low.x, high.x), (direction.y, low.y, high.y), (direction.z, low.z, high.z) })
                 {
-                    // Distances along the ray to the box's two faces on this axis.
-                    float t1 = (c[i] - h[i] - o[i]) / d[i], t2 = (c[i] + h[i] - o[i]) / d[i];
-                    if (d[i] == 0f && Math.Abs(o[i] - c[i]) > h[i]) far = -1f;
-                    if (d[i] != 0f) (near, far) = (Math.Max(near, Math.Min(t1, t2)), Math.Min(far, Math.Max(t1, t2)));
+                    if (d == 0f && (l > 0f || h < 0f)) far = -1f;
+                    if (d != 0f) (near, far) = (Math.Max(near, Math.Min(l / d, h / d)), Math.Min(far, Math.Max(l / d, h / d)));
                 }
                 if (near <= far) return true;
             }

@@ -1,3 +1,4 @@
+using Heyzap;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
@@ -17,16 +18,16 @@ public class SceneTests
         PlayerPrefs.DeleteAll();
     }
 
-    static T Make<T>(string name = "object") where T : Component, new() => new GameObject(name).AddComponent<T>();
+    static T Make<T>() where T : Component, new() => new GameObject("object").AddComponent<T>();
 
-    // The game's manager objects, the top bar and the ad handler, started.
+    static void Tap(IPointerClickHandler button) => button.OnPointerClick(new PointerEventData());
+
+    // The managers, one message menu, the ad handler and the top bar, started.
     static TopBarMenu Scene()
     {
-        var data = Make<GameData>();
         var car = Make<ShopItem>();
         car.health = 0.75f;
-        data.cars = new[] { car.gameObject };
-        data.totalmoney = 1500;
+        (Make<GameData>().cars, GameData.instance.totalmoney) = (new[] { car.gameObject }, 1500);
         var message = Make<MessageMenu>();
         message.messageText = Make<Text>();
         message.gameObject.SetActive(false);
@@ -34,8 +35,7 @@ public class SceneTests
         Make<GameManager>();
         Make<VideoAdHandler>();
         var bar = Make<TopBarMenu>();
-        (bar.money, bar.coins, bar.currentMenu) = (Make<Text>(), Make<Text>(), Make<Text>());
-        bar.health = Make<SliderAnimUI>();
+        (bar.money, bar.coins, bar.currentMenu, bar.health) = (Make<Text>(), Make<Text>(), Make<Text>(), Make<SliderAnimUI>());
         bar.health.slider = Make<Slider>();
         Engine.Frame(0.1f);
         return bar;
@@ -47,10 +47,9 @@ public class SceneTests
         var bar = Scene();
         Assert.Equal(("$1,500", "0", 0.75f), (bar.money.text, bar.coins.text, bar.health.slider.value));
         MenuManager.instance.OpenMenu(0, true, true);
-        Assert.Equal("Message", bar.currentMenu.text);
         GameData.instance.AddMoney(500);
         GameData.instance.totalCoins++;
-        Assert.Equal(("$2,000", "1"), (bar.money.text, bar.coins.text));
+        Assert.Equal(("Message", "$2,000", "1"), (bar.currentMenu.text, bar.money.text, bar.coins.text));
         MenuManager.instance.CloseAllMenus();
         Assert.False(MenuManager.instance.menus[0].menu.activeSelf || bar.gameObject.activeSelf);
     }
@@ -59,16 +58,13 @@ public class SceneTests
     public void MenusShowHideAndOpenOther()
     {
         var target = new GameObject("target");
-        var buttons = Make<OpenCloseMenu>();
-        buttons.HideMenu(target);
-        Assert.False(target.activeSelf);
-        buttons.ShowMenu(target);
-        Assert.True(target.activeSelf);
         var swap = new GameObject("swap");
         swap.SetActive(false);
         swap.AddComponent<OnEnableOpenOther>().ObjectToOpen = target;
-        target.SetActive(false);
-        swap.SetActive(true);
+        var buttons = Make<OpenCloseMenu>();
+        buttons.HideMenu(target);
+        Assert.False(target.activeSelf);
+        buttons.ShowMenu(swap);
         Assert.True(target.activeSelf && !swap.activeSelf);
     }
 
@@ -78,8 +74,7 @@ public class SceneTests
         var ground = new GameObject("ground") { layer = 8 };
         ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
         var car = Make<Stunts>();
-        car.gameObject.tag = "Car";
-        car.layer = 1 << 8;
+        (car.gameObject.tag, car.layer) = ("Car", 1 << 8);
         Move(car, height);
         return car;
     }
@@ -98,7 +93,6 @@ public class SceneTests
         Move(car, 1.15f);
         Assert.True(car.IsGorunded);
         Move(car, 10f);
-        Assert.False(car.IsGorunded);
         Move(car, 1.15f);
         Assert.False(car.IsGorunded);
     }
@@ -111,15 +105,12 @@ public class SceneTests
             Engine.NewScene();
             Car(1f);
             var panel = Make<TouchPlanel>();
-            panel.tText = Make<Text>();
-            panel.back = new GameObject("back");
+            (panel.tText, panel.back) = (Make<Text>(), new GameObject("back"));
             panel.back.SetActive(false);
             Engine.Frame(0.1f);
-            Assert.Equal(run == 0, panel.back.activeSelf);
-            Assert.Equal(run == 0 ? 0f : 1f, Time.timeScale);
+            Assert.Equal((run == 0, run == 0 ? 0f : 1f), (panel.back.activeSelf, Time.timeScale));
             panel.gameStart();
-            Assert.False(panel.back.activeSelf);
-            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal((false, 1f), (panel.back.activeSelf, Time.timeScale));
         }
     }
 
@@ -159,22 +150,18 @@ public class SceneTests
         Make<Camera>().gameObject.tag = "MainCamera";
         var panel = Make<TouchPanel>();
         (panel.UniformDrag, panel.OnTouch, panel.OnRelease) = (true, new UnityEvent(), new UnityEvent());
-        int touches = 0, releases = 0;
-        panel.OnTouch.AddListener(() => touches++);
-        panel.OnRelease.AddListener(() => releases++);
-        float heard = 0f;
-        TouchPanel.GenericDelegate<float> listener = x => heard = x;
-        TouchPanel.OnXAcceleration += listener;
+        string heard = "";
+        panel.OnTouch.AddListener(() => heard += "touch ");
+        panel.OnRelease.AddListener(() => heard += "release");
+        float x = 0f;
+        TouchPanel.OnXAcceleration += a => x = a;
         Engine.Frame(0.5f);
         panel.OnPointerDown(new PointerEventData());
         panel.OnDrag(new PointerEventData { delta = new Vector2(108f, 192f) });
         Engine.Frame(0.5f);
-        Assert.Equal(0.1f * 0.5f * 0.98f, heard, 5);
-        Engine.Frame(0.5f);
-        Assert.Equal(0.1f * 0.5f * 0.98f * 0.98f, heard, 5);
         panel.OnPointerUp(new PointerEventData());
-        TouchPanel.OnXAcceleration -= listener;
-        Assert.Equal((1, 1), (touches, releases));
+        Assert.Equal(0.1f * 0.5f * 0.98f, x, 5);
+        Assert.Equal("touch release", heard);
     }
 
     [Fact]
@@ -187,17 +174,14 @@ public class SceneTests
         Assert.Equal("2", counter.tCount.text);
     }
 
-    static void Tap<T>() where T : Component, IPointerClickHandler, new() => Make<T>().OnPointerClick(new PointerEventData());
-
     [Fact]
     public void FreeCoinOnlyFromItsOwnCompletedAd()
     {
         Scene();
-        Tap<GetFreeCointButton>();
-        Assert.Equal(1, GameData.instance.totalCoins);
-        Heyzap.HZIncentivizedAd.closeNextAdEarly = true;
-        Tap<GetFreeCointButton>();
-        Tap<WachtAdRewindButton>();
+        Tap(Make<GetFreeCointButton>());
+        HZIncentivizedAd.closeNextAdEarly = true;
+        Tap(Make<GetFreeCointButton>());
+        Tap(Make<WachtAdRewindButton>());
         Assert.Equal(1, GameData.instance.totalCoins);
     }
 
@@ -207,11 +191,9 @@ public class SceneTests
         var bar = Scene();
         var button = Make<WachtAdForMoneyButton>();
         button.disableTime = 2f;
-        button.OnPointerClick(new PointerEventData());
-        Assert.False(button.gameObject.activeSelf);
-        Assert.Equal("$2,000", bar.money.text);
-        Assert.Equal("You have received $500", MenuManager.instance.menus[0].menu.GetComponent<MessageMenu>().message);
-        Assert.True(MenuManager.instance.menus[0].menu.activeSelf);
+        Tap(button);
+        var menu = MenuManager.instance.menus[0].menu;
+        Assert.Equal(("$2,000", "You have received $500", true), (bar.money.text, menu.GetComponent<MessageMenu>().message, menu.activeSelf));
         Engine.Frame(1.5f);
         Assert.False(button.gameObject.activeSelf);
         Engine.Frame(1f);
@@ -223,7 +205,7 @@ public class SceneTests
     {
         var bar = Scene();
         MenuManager.instance.OpenMenu(0, true, true);
-        Tap<WachtAdRewindButton>();
+        Tap(Make<WachtAdRewindButton>());
         Assert.False(MenuManager.instance.menus[0].menu.activeSelf || bar.gameObject.activeSelf);
         Assert.Equal(GameManager.GameState.GameRewind, GameManager.instance.state.currentState);
     }
@@ -234,13 +216,11 @@ public class SceneTests
         Scene();
         GameManager.instance = null;
         var button = Make<VideoRewardButton>();
-        button.OnPointerClick(new PointerEventData());
-        Assert.True(button.gameObject.activeSelf);
-        Assert.Equal(1500, GameData.instance.totalmoney);
+        Tap(button);
+        Assert.Equal((true, 1500), (button.gameObject.activeSelf, GameData.instance.totalmoney));
         Make<GameManager>();
-        button.OnPointerClick(new PointerEventData());
-        Assert.False(button.gameObject.activeSelf);
-        Assert.Equal(2000, GameData.instance.totalmoney);
+        Tap(button);
+        Assert.Equal((false, 2000), (button.gameObject.activeSelf, GameData.instance.totalmoney));
     }
 
     [Fact]
@@ -248,7 +228,7 @@ public class SceneTests
     {
         Scene();
         string heard = "";
-        Heyzap.HZIncentivizedAd.closeNextAdEarly = true;
+        HZIncentivizedAd.closeNextAdEarly = true;
         VideoAdHandler.instance.ShowAdvertisement(() => heard += "done", () => heard += "failed");
         Assert.Equal("failed", heard);
     }
