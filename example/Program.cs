@@ -79,7 +79,7 @@ void Show()
     Console.WriteLine($"texts: {string.Join(" ", texts.Where(t => t.gameObject.activeSelf).Select(t => "\"" + t.text + "\""))}\nmoney {GameData.instance.totalmoney}, "
         + $"coins {GameData.instance.totalCoins}, health {bar.health.slider.value}, state {GameManager.instance.state.currentState}, timeScale {Time.timeScale}\n"
         + $"active: {string.Join(" ", objects.Keys.Where(o => objects[o].activeSelf))}\ncar at {V(car.transform.position)}, angles {V(car.transform.eulerAngles)}, "
-        + $"grounded {stunts.IsGorunded}\npanel heard {heard}, acceleration x {ax:0.####} y {ay:0.####}");
+        + $"grounded {stunts.IsGrounded}\npanel heard {heard}, acceleration x {ax:0.####} y {ay:0.####}");
 }
 
 Frames(1);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Stunts : MonoBehaviour {
 
-    public bool IsGorunded;
+    public bool IsGrounded;
     public float hitdistance;
     public LayerMask layer;
 
@@ -17,7 +17,7 @@ public class Stunts : MonoBehaviour {
 
         // The ray reaches further while grounded than while airborne, so small bumps do not toggle
         // the state every frame.
-        if (IsGorunded == true)
+        if (IsGrounded == true)
         {
             hitdistance = 0.35f;
         }
@@ -28,11 +28,11 @@ public class Stunts : MonoBehaviour {
 
         if (Physics.Raycast(transform.position - new Vector3(0f, 0.4f, 0f), -transform.up, hitdistance, layer))
         {
-            IsGorunded = true;
+            IsGrounded = true;
         }
         else
         {
-            IsGorunded = false;
+            IsGrounded = false;
         }
         Debug.DrawRay(transform.position - new Vector3(0f, 0.4f, 0f), -transform.up, Color.red);
     }

@@ -90,12 +90,12 @@ public class TouchPlanel : MonoBehaviour
                                         // FastBeyond360 makes a full 360 degree turn actually spin
                                         // over tTime seconds, because in the default mode it
                                         // equals the current angle.
-                                        if (currentSwipe.y > 0 && test.IsGorunded == false)
+                                        if (currentSwipe.y > 0 && test.IsGrounded == false)
                                         {
                                             //Front Flip 
                                             car.transform.DORotate(new Vector3(360, 0f, 0f), tTime, RotateMode.FastBeyond360);
                                         }
-                                        if (currentSwipe.y < 0 && test.IsGorunded == false)
+                                        if (currentSwipe.y < 0 && test.IsGrounded == false)
                                         {
                                             //Back flip 
                                             car.transform.DORotate(new Vector3(-360, 0f, 0f), tTime, RotateMode.FastBeyond360);
@@ -104,12 +104,12 @@ public class TouchPlanel : MonoBehaviour
                                     else
                                     {
 
-                                        if (currentSwipe.x > 0 && test.IsGorunded == false)
+                                        if (currentSwipe.x > 0 && test.IsGrounded == false)
                                         {
                                             //Drift left 
                                             car.transform.DORotate(new Vector3(0, 0f, -360), tTime, RotateMode.FastBeyond360);
                                         }
-                                        if (currentSwipe.x < 0 && test.IsGorunded == false)
+                                        if (currentSwipe.x < 0 && test.IsGrounded == false)
                                         {
                                             //drift right 
                                             car.transform.DORotate(new Vector3(0, 0f, 360), tTime, RotateMode.FastBeyond360);

@@ -89,12 +89,12 @@ public class SceneTests
     public void StuntsGroundedByRayWithLongerReachWhileGrounded()
     {
         var car = Car(1f);
-        Assert.True(car.IsGorunded);
+        Assert.True(car.IsGrounded);
         Move(car, 1.15f);
-        Assert.True(car.IsGorunded);
+        Assert.True(car.IsGrounded);
         Move(car, 10f);
         Move(car, 1.15f);
-        Assert.False(car.IsGorunded);
+        Assert.False(car.IsGrounded);
     }
 
     [Fact]
