@@ -40,7 +40,7 @@ public class VideoAdHandler : MonoBehaviour
                     }
                    
                 }
-                if (PlayerPrefs.GetInt("RewardVideoReward") == 2)
+                if (PlayerPrefs.GetInt("RewardVideoReward") == (int)RewardType.Cash)
                 {
                     GameData.instance.AddMoney(500);
 

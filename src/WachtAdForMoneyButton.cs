@@ -12,7 +12,7 @@ public class WachtAdForMoneyButton : MonoBehaviour, IPointerClickHandler
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		// Both reward values are saved before ShowAdvertisement is called.
-		PlayerPrefs.SetInt("RewardVideoReward", 2);
+		PlayerPrefs.SetInt("RewardVideoReward", (int)RewardType.Cash);
 		PlayerPrefs.SetInt("AddMoneyMessage", AddMoneyMessage);
 		VideoAdHandler.instance.ShowAdvertisement();
 		// Stays hidden until enableButton runs.
