@@ -32,9 +32,9 @@ public class TouchPanel : MonoBehaviour,IPointerDownHandler, IDragHandler, IPoin
 		// screen fraction adds the same force at any resolution.
 		if(UniformDrag)
 		{
-			Vector2 x = cam.ScreenToViewportPoint(eventData.delta);
+			Vector2 delta = cam.ScreenToViewportPoint(eventData.delta);
 			// Unscaled time lets drags still build force while Time.timeScale is 0.
-			force += x * Time.unscaledDeltaTime * Multiplier;
+			force += delta * Time.unscaledDeltaTime * Multiplier;
 		}
 		else
 		{

@@ -47,9 +47,8 @@ public class VideoAdHandler : MonoBehaviour
                   
                     // The menu index comes from "AddMoneyMessage", and that menu must carry a
                     // MessageMenu.
-                    var menuToOpen = MenuManager.instance.OpenMenu(PlayerPrefs.GetInt("AddMoneyMessage"), false, true).menu;
-                    MessageMenu ms = menuToOpen.GetComponent<MessageMenu>();
-                    ms.message = "You have received $500";
+                    MessageMenu messageMenu = MenuManager.instance.OpenMenu(PlayerPrefs.GetInt("AddMoneyMessage"), false, true).menu.GetComponent<MessageMenu>();
+                    messageMenu.message = "You have received $500";
                 }
                 if(PlayerPrefs.GetInt("RewardVideoReward") == 3)
                 {
